@@ -93,8 +93,6 @@ public class MainMenuClickListeners : MonoBehaviour {
 				exitClassObject.Call ("ShowExitDialog");
 				AdNetwork.loadAdNetwork ();
 				UnityEngine.Advertisements.Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
-			} else {
-				exitClassObject.Call ("ShowExitDialog");
 			}
 		}
 

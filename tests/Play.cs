@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The game keeps its state in statics, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh run of the program in the host, as a player starts it, with what it prints kept.
+/// </summary>
+public class Play {
+	public readonly Host Host;
+	readonly StringWriter printed = new StringWriter();
+
+	public Play(RuntimePlatform platform = RuntimePlatform.LinuxPlayer) {
+		typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+		Console.SetOut(printed);
+		Host = new Host(platform);
+	}
+
+	/// <summary>
+	/// What was printed since the last call.
+	/// </summary>
+	public string Printed() {
+		string text = printed.ToString();
+		printed.GetStringBuilder().Clear();
+		return text;
+	}
+
+	public static GameObject Find(string name) {
+		return GameObject.Find(name);
+	}
+
+	/// <summary>
+	/// From the start through the menus to the level's objective panel.
+	/// </summary>
+	public static Play ToLevel(int level, int unlocked = 1) {
+		Play play = new Play();
+		play.Host.Wait(1.6f);
+		PlayerPrefs.SetInt("UnlockedLevels", unlocked);
+		foreach(string button in new[] { "Play", "Select", "Challenge", "Level" + level })
+			play.Host.Click(button);
+		play.Host.Wait(0.1f);
+		return play;
+	}
+}
