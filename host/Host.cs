@@ -121,7 +121,7 @@ public class Host {
 				Console.WriteLine("  " + g.name + " {" + (renderer.material.mainTexture != null ? renderer.material.mainTexture.name : "") + "}");
 			else if(animation != null)
 				Console.WriteLine("  " + g.name + " at " + g.transform.position + " heading " + Math.Round(g.transform.eulerAngles.y) + ", playing " + animation.playing);
-			else if(g.name == "Main Camera")
+			else if(g.name == "Main Camera" || g.GetComponent<NavMeshAgent>() != null)
 				Console.WriteLine("  " + g.name + " at " + g.transform.position);
 			else
 				others.Add(g.name);

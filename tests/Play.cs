@@ -14,7 +14,11 @@ public class Play {
 	readonly StringWriter printed = new StringWriter();
 
 	public Play(RuntimePlatform platform = RuntimePlatform.LinuxPlayer) {
-		typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+		// A new run of the program starts with the statics as they are declared.
+		StaticVariables.HorseId = 1;
+		StaticVariables.LevelCounter = 0;
+		StaticVariables.soundsEnabled = true;
+		StaticVariables.reset();
 		Console.SetOut(printed);
 		Host = new Host(platform);
 	}
@@ -43,5 +47,26 @@ public class Play {
 			play.Host.Click(button);
 		play.Host.Wait(0.1f);
 		return play;
+	}
+
+	public static Play ToFreeMode() {
+		Play play = new Play();
+		play.Host.Wait(1.6f);
+		foreach(string button in new[] { "Play", "Select", "FreeMode" })
+			play.Host.Click(button);
+		play.Host.Wait(0.1f);
+		return play;
+	}
+
+	static readonly string[] Props = { "Tree", "MailBox", "SignBoard", "LampPost", "Fence", "MetalFence", "Barrier", "Barrel", "Container", "Pallet", "Trash", "Wall", "Hydrants", "GassBottle", "BusStop" };
+
+	/// <summary>
+	/// Knocks props over until the level has the points.
+	/// </summary>
+	public static void Score(Play play, int points) {
+		for(int i = 1; i <= 10; i++)
+			foreach(string prop in Props)
+				if(StaticVariables.mScore < points)
+					play.Host.Hit(prop + i);
 	}
 }
