@@ -225,6 +225,7 @@ public class JobTests {
 	public void PauseFreezesTheLevelAndItsPanelLeadsOn() {
 		Play play = Play.ToLevel(1);
 		play.Host.Click("OK");
+		play.Host.Hit("Tree1");
 		play.Host.Wait(1);
 		TextMesh clock = Play.Find("TimeText").GetComponent<TextMesh>();
 		play.Printed();
@@ -243,6 +244,7 @@ public class JobTests {
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotNull(Play.Find("Objective1"));
 		play.Host.Click("OK");
+		Assert.Equal("0", Play.Find("ScoreText").GetComponent<TextMesh>().text);
 		play.Host.Click("Pause");
 		play.Host.Click("MainMenu");
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);

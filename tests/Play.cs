@@ -39,8 +39,8 @@ public class Play {
 	/// <summary>
 	/// From the start through the menus to the level's objective panel.
 	/// </summary>
-	public static Play ToLevel(int level, int unlocked = 1) {
-		Play play = new Play();
+	public static Play ToLevel(int level, int unlocked = 1, RuntimePlatform platform = RuntimePlatform.LinuxPlayer) {
+		Play play = new Play(platform);
 		play.Host.Wait(1.6f);
 		PlayerPrefs.SetInt("UnlockedLevels", unlocked);
 		foreach(string button in new[] { "Play", "Select", "Challenge", "Level" + level })
