@@ -84,21 +84,16 @@ public class JobTests {
 	public void ModeSelectionGoesToEachModeAndBack() {
 		Play play = new Play();
 		play.Host.Wait(1.6f);
-		play.Host.Click("Play");
-		play.Host.Click("Select");
+		play.Click("Play", "Select");
 		play.Host.Key("Escape");
 		Assert.Equal("HorseSelection", Application.loadedLevelName);
-		play.Host.Click("Select");
-		play.Host.Click("Back");
+		play.Click("Select", "Back");
 		Assert.Equal("HorseSelection", Application.loadedLevelName);
 		play.Host.Click("Back");
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);
-		play.Host.Click("Play");
-		play.Host.Click("Select");
-		play.Host.Click("Challenge");
+		play.Click("Play", "Select", "Challenge");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
-		play.Host.Click("Back");
-		play.Host.Click("FreeMode");
+		play.Click("Back", "FreeMode");
 		Assert.Equal("FreeModeScene", Application.loadedLevelName);
 	}
 
@@ -106,9 +101,7 @@ public class JobTests {
 	public void LevelSelectionUnlocksLevelOneOnAFirstRunAndStartsIt() {
 		Play play = new Play();
 		play.Host.Wait(1.6f);
-		play.Host.Click("Play");
-		play.Host.Click("Select");
-		play.Host.Click("Challenge");
+		play.Click("Play", "Select", "Challenge");
 		play.Host.Wait(0.1f);
 		Assert.Contains("ad: Chartboost interstitial shown at Default", play.Printed());
 		Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevels"));
@@ -119,8 +112,7 @@ public class JobTests {
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		play.Host.Key("Escape");
 		Assert.Equal("ModeSelection", Application.loadedLevelName);
-		play.Host.Click("Challenge");
-		play.Host.Click("Level1");
+		play.Click("Challenge", "Level1");
 		Assert.Equal("Levels", Application.loadedLevelName);
 		Assert.Equal(1, StaticVariables.LevelCounter);
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevel"));
@@ -189,17 +181,20 @@ public class JobTests {
 		Assert.False(StaticVariables.isHorseMoving);
 	}
 
-	[Fact]
-	public void MouseStickDrivesTheHorseWhileHeld() {
-		Play play = Play.ToLevel(1);
+	[Theory]
+	[InlineData(RuntimePlatform.LinuxPlayer)]
+	[InlineData(RuntimePlatform.Android)]
+	public void MouseStickDrivesTheHorseWhileHeldAndTouchesOnMobile(RuntimePlatform platform) {
+		Play play = Play.ToLevel(1, 1, platform);
 		play.Host.Click("OK");
 		Transform horse = Play.Find("Player").transform;
-		play.Host.Mouse(96, 72, "down");
-		play.Host.Mouse(96, 110, "move");
+		bool mobile = platform == RuntimePlatform.Android;
+		play.Host.Run(mobile ? "touch 96 72" : "mouse 96 72 down");
+		play.Host.Run(mobile ? "touch 96 100" : "mouse 96 100 move");
 		play.Host.Wait(1);
 		Assert.InRange(horse.position.z, 0.7f, 0.8f);
 		Assert.True(horse.animation.IsPlaying("Trot"));
-		play.Host.Mouse(300, 300, "up");
+		play.Host.Run(mobile ? "untouch" : "mouse 300 300 up");
 		Vector3 stopped = horse.position;
 		play.Host.Wait(1);
 		Assert.Equal(stopped, horse.position);
@@ -291,11 +286,7 @@ public class JobTests {
 	public void ThePlayerHorseWearsTheChosenCoat() {
 		Play play = new Play();
 		play.Host.Wait(1.6f);
-		play.Host.Click("Play");
-		play.Host.Click("Forward");
-		play.Host.Click("Forward");
-		play.Host.Click("Select");
-		play.Host.Click("FreeMode");
+		play.Click("Play", "Forward", "Forward", "Select", "FreeMode");
 		Assert.Equal("HorseTexture3", Play.Find("Horse").GetComponent<Renderer>().material.mainTexture.name);
 	}
 

@@ -32,6 +32,11 @@ public class Play {
 		return text;
 	}
 
+	public void Click(params string[] buttons) {
+		foreach(string button in buttons)
+			Host.Click(button);
+	}
+
 	public static GameObject Find(string name) {
 		return GameObject.Find(name);
 	}
@@ -43,8 +48,7 @@ public class Play {
 		Play play = new Play(platform);
 		play.Host.Wait(1.6f);
 		PlayerPrefs.SetInt("UnlockedLevels", unlocked);
-		foreach(string button in new[] { "Play", "Select", "Challenge", "Level" + level })
-			play.Host.Click(button);
+		play.Click("Play", "Select", "Challenge", "Level" + level);
 		play.Host.Wait(0.1f);
 		return play;
 	}
@@ -52,8 +56,7 @@ public class Play {
 	public static Play ToFreeMode() {
 		Play play = new Play();
 		play.Host.Wait(1.6f);
-		foreach(string button in new[] { "Play", "Select", "FreeMode" })
-			play.Host.Click(button);
+		play.Click("Play", "Select", "FreeMode");
 		play.Host.Wait(0.1f);
 		return play;
 	}

@@ -68,8 +68,7 @@ public class RuleTests {
 		Play play = new Play();
 		play.Host.Wait(1.6f);
 		PlayerPrefs.SetInt("UnlockedLevels", 3);
-		foreach(string button in new[] { "Play", "Select", "Challenge" })
-			play.Host.Click(button);
+		play.Click("Play", "Select", "Challenge");
 		play.Host.Wait(0.1f);
 		Assert.Null(Play.Find("Dark3"));
 		Assert.NotNull(Play.Find("Dark4"));
@@ -106,7 +105,7 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void MouseStickPulledBackRunsBackwardAndFollowsTouchesOnAndroid() {
+	public void MouseStickPulledBackRunsBackward() {
 		Play play = Play.ToLevel(1);
 		play.Host.Click("OK");
 		Transform horse = Play.Find("Player").transform;
@@ -114,19 +113,6 @@ public class RuleTests {
 		play.Host.Mouse(96, 20, "move");
 		play.Host.Wait(1);
 		Assert.InRange(horse.position.z, -21, -19);
-
-		play = Play.ToLevel(1, 1, RuntimePlatform.Android);
-		play.Host.Click("OK");
-		horse = Play.Find("Player").transform;
-		play.Host.Touch(96, 72);
-		play.Host.Touch(96, 100);
-		play.Host.Wait(1);
-		Assert.InRange(horse.position.z, 0.7f, 0.8f);
-		play.Host.Untouch();
-		Vector3 stopped = horse.position;
-		play.Host.Wait(1);
-		Assert.Equal(stopped, horse.position);
-		Assert.True(horse.animation.IsPlaying("Idle"));
 	}
 
 	[Fact]
