@@ -241,6 +241,7 @@ public class LevelClickListeners : MonoBehaviour {
 		if(UnlockedLevels < 10)
 			return;
 		StaticVariables.LevelCounter = 10;
+		PlayerPrefs.SetInt ("SelectedLevel", 10);
 		Application.LoadLevel("Levels");
 	}
 

@@ -219,10 +219,11 @@ public class MainScript : MonoBehaviour
 					PlayerPrefs.SetInt("UnlockedLevels", NextSelectedLevel);
 				}
 
-				// Score levels report success after 1 second. Hit levels wait 3 seconds.
+				// Score levels report success after 1 second. Hit levels wait 3 seconds. A clock that
+				// runs out meanwhile does not fail a goal already met.
 				Invoke("ObjectiveSuccess", 1.0f);
 				
-			} else if (targetTime <= 0.0f) {
+			} else if (targetTime <= 0.0f && !IsInvoking("ObjectiveSuccess")) {
 				Player.GetComponent<Animation>().Play ("Idle");
 				ObjectiveFail();
 			}
@@ -243,7 +244,7 @@ public class MainScript : MonoBehaviour
 
 				Invoke("ObjectiveSuccess", 3.0f);
 				
-			} else if (targetTime <= 0.0f) {
+			} else if (targetTime <= 0.0f && !IsInvoking("ObjectiveSuccess")) {
 				Player.GetComponent<Animation>().Play ("Idle");
 				ObjectiveFail();
 			}
@@ -262,7 +263,7 @@ public class MainScript : MonoBehaviour
 				
 				Invoke("ObjectiveSuccess", 3.0f);
 				
-			} else if (targetTime <= 0.0f) {
+			} else if (targetTime <= 0.0f && !IsInvoking("ObjectiveSuccess")) {
 				Player.GetComponent<Animation>().Play ("Idle");
 				ObjectiveFail();
 			}

@@ -38,8 +38,8 @@ public class PlayerJoyStick : MonoBehaviour {
 				if(!StaticVariables.game_Pause) {
 					if(Input.touchCount > 0 && !isJoyStickTouched)
 						{
-						// The first touch that lands on the knob is the one followed. Its index is
-						// stored, not its fingerId.
+						// The first touch that lands on the knob is the one followed. Its fingerId is
+						// stored, as the indices shift when another finger lifts.
 						for(int i=0; i<Input.touchCount; i++)
 							{
 								if(guiTexture!=null)
@@ -48,7 +48,7 @@ public class PlayerJoyStick : MonoBehaviour {
 									{
 										isJoyStickTouched = true;
 										StaticVariables.isTouch = true;
-										touchToWatch = i;
+										touchToWatch = Input.GetTouch(i).fingerId;
 										break;
 									}
 								}
@@ -80,14 +80,19 @@ public class PlayerJoyStick : MonoBehaviour {
 						{
 							isJoyStickTouched = false;
 							joyTrans.position = joystickOrigionalpos;
+							StaticVariables.isHorseMoving = false;
 							runIdleAnim();
 						}
 					}
 				}
 		}
 		Vector3 moveJoyStick() {
-			float actualPositionX = Input.GetTouch(touchToWatch).position.x / Screen.width;
-			float actualPositionY = Input.GetTouch(touchToWatch).position.y / Screen.height;
+			Touch touch = Input.GetTouch(0);
+			for(int i=0; i<Input.touchCount; i++)
+				if(Input.GetTouch(i).fingerId == touchToWatch)
+					touch = Input.GetTouch(i);
+			float actualPositionX = touch.position.x / Screen.width;
+			float actualPositionY = touch.position.y / Screen.height;
 			// A GUITexture position is in 0..1 viewport units, so the touch is divided by the
 			// screen size to match. The offset is then clamped to maxJoyDelta: at 0.05, a touch
 			// far away still leaves the knob 0.05 from rest.
@@ -158,14 +163,14 @@ public class PlayerJoyStick : MonoBehaviour {
 			
 		}
 		/// <summary>
-		/// Turning is per frame, without Time.deltaTime. For example, joyDelta.z 0.05 at speed 3
-		/// turns 0.05*3*15 = 2.25 degrees each frame.
+		/// Turning is scaled by the frame time. For example, joyDelta.z 0.05 at speed 3 turns
+		/// 0.05*3*15 = 2.25 degrees a frame at 60 frames a second, 135 degrees a second.
 		/// </summary>
 		public void moveHorseWithRotation()
 		{
 				if(StaticVariables.isStandAnimRunning == false)
 				{
-						player.Rotate(player.up * joyDelta.z*speed*15);
+						player.Rotate(player.up * joyDelta.z*speed*15*Time.deltaTime*60);
 						// The -1 makes pushing the knob up (negative joyDelta.x) move the horse
 						// forward.
 						controller.Move((player.forward * joyDelta.x - player.right * joyDelta.z) * playerSpeed * Time.deltaTime *-1*speed*15);

@@ -6,7 +6,7 @@ using UnityEngine;
 public class PlayerJoyStickMouse : MonoBehaviour {
 		public Transform player;
 		private CharacterController controller;
-		private int fingerId;
+		private int fingerId = -1;
 		public GameObject MainCamera;
 		public bool isMovingBackWard;
 		
@@ -43,7 +43,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 			if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 			{
 				// On mobile the grab is worked out again each frame, so the stick is live only in
-				// frames where a touch is over the knob.
+				// frames where a touch is over the knob or is the finger that holds it.
 				isJoyStickTouched =false;
 		
 		
@@ -52,10 +52,10 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 				
 					if(guiTexture!=null)
 					{
-							if(guiTexture.HitTest(Input.GetTouch(i).position) && !isJoyStickTouched)
+							if((guiTexture.HitTest(Input.GetTouch(i).position) || Input.GetTouch(i).fingerId == fingerId) && !isJoyStickTouched)
 							{
-								// TouchPosition updates only while the finger is over the knob's
-								// texture.
+								// TouchPosition follows the holding finger, also past the edge of
+								// the knob's texture.
 								TouchPosition = Input.GetTouch(i).position;
 								isJoyStickTouched = true;
 								fingerId = Input.GetTouch(i).fingerId;
@@ -63,7 +63,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 					}
 						
 					// A touch that ends lets go of the stick only if it is the finger that grabbed
-					// it. fingerId starts at 0.
+					// it. fingerId is -1 while no finger holds it.
 					if(Input.GetTouch(i).phase == TouchPhase.Ended)
 					{
 								if(Input.GetTouch(i).fingerId == fingerId)
@@ -71,6 +71,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 									isJoyStickTouched = false;
 									joyTrans.position = joystickOrigionalpos;
 									fingerId = -1;
+									StaticVariables.isHorseMoving = false;
 									runIdleAnim();
 								}
 					}
@@ -185,7 +186,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 		{
 				if(StaticVariables.isStandAnimRunning == false)
 				{
-						player.Rotate(player.up * joyDelta.z*speed*15);
+						player.Rotate(player.up * joyDelta.z*speed*15*Time.deltaTime*60);
 						 if(isMovingBackWard == true)
 			   			{
 					  		 controller.Move(player.TransformDirection(Vector3.forward * Time.deltaTime* 20 * -1));

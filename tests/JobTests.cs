@@ -179,6 +179,9 @@ public class JobTests {
 		Assert.Equal(stopped, horse.position);
 		Assert.True(horse.animation.IsPlaying("Idle"));
 		Assert.False(StaticVariables.isHorseMoving);
+		play.Host.Touch(96, 72);
+		play.Host.Touch(500, 72);
+		Assert.False(StaticVariables.isHorseMoving);
 	}
 
 	[Theory]
@@ -190,7 +193,8 @@ public class JobTests {
 		Transform horse = Play.Find("Player").transform;
 		bool mobile = platform == RuntimePlatform.Android;
 		play.Host.Run(mobile ? "touch 96 72" : "mouse 96 72 down");
-		play.Host.Run(mobile ? "touch 96 100" : "mouse 96 100 move");
+		// Past the knob's edge the finger still holds the stick.
+		play.Host.Run(mobile ? "touch 96 150" : "mouse 96 150 move");
 		play.Host.Wait(1);
 		Assert.InRange(horse.position.z, 0.7f, 0.8f);
 		Assert.True(horse.animation.IsPlaying("Trot"));
@@ -199,6 +203,16 @@ public class JobTests {
 		play.Host.Wait(1);
 		Assert.Equal(stopped, horse.position);
 		Assert.True(horse.animation.IsPlaying("Idle"));
+		Assert.False(StaticVariables.isHorseMoving);
+
+		// Held sideways, the horse turns as far in a second at 30 frames a second as at 60.
+		play.Host.Run(mobile ? "touch 96 72" : "mouse 96 72 down");
+		play.Host.Run(mobile ? "touch 120 72" : "mouse 120 72 move");
+		play.Host.Wait(1);
+		float turned = horse.eulerAngles.y;
+		for(int i = 0; i < 30; i++)
+			Engine.Step(1f / 30);
+		Assert.InRange(horse.eulerAngles.y - turned, turned * 0.9f, turned * 1.1f);
 	}
 
 	[Fact]

@@ -8,15 +8,17 @@ using Xunit;
 public class RuleTests {
 
 	[Theory]
-	[InlineData(1, "", 0, 200)]
-	[InlineData(2, "Car", 3, 0)]
-	[InlineData(8, "Car", 5, 800)]
-	[InlineData(10, "Tank", 7, 1000)]
-	public void EachKindOfObjectiveMetInTimeSucceedsAndUnlocksOnlyTheNextLevel(int level, string vehicle, int hits, int points) {
+	[InlineData(1, "", 0, 200, 299.2f)]
+	[InlineData(2, "Car", 3, 0, 299)]
+	[InlineData(8, "Car", 5, 800, 597)]
+	[InlineData(10, "Tank", 7, 1000, 0)]
+	public void EachKindOfObjectiveMetInTimeSucceedsAndUnlocksOnlyTheNextLevel(int level, string vehicle, int hits, int points, float late) {
 		Play play = Play.ToLevel(level, level);
-		// A player who comes from level 10 would try to unlock level 11.
-		PlayerPrefs.SetInt("SelectedLevel", level);
+		// The next unlock is worked out from the level stored; level 10 would unlock no level 11.
+		Assert.Equal(level, PlayerPrefs.GetInt("SelectedLevel"));
 		play.Host.Click("OK");
+		// The goal met less than the success delay before the clock runs out still succeeds.
+		play.Host.Wait(late);
 		for(int i = 1; i <= hits; i++)
 			play.Host.Hit(vehicle + i);
 		Play.Score(play, points);
@@ -88,7 +90,9 @@ public class RuleTests {
 		Transform horse = Play.Find("Player").transform;
 		play.Host.Touch(96, 72);
 		play.Host.Touch(120, 72);
-		play.Host.Wait(1);
+		// Turning keeps its rate at 30 frames a second.
+		for(int i = 0; i < 30; i++)
+			Engine.Step(1f / 30);
 		Assert.InRange(horse.eulerAngles.y, 26, 29);
 		play.Host.Touch(136, 72);
 		play.Host.Wait(1);

@@ -92,6 +92,10 @@ namespace UnityEngine {
 			Engine.pending.Add(new Engine.Pending { owner = this, method = methodName, due = Time.time + time });
 		}
 
+		public bool IsInvoking(string methodName) {
+			return Engine.pending.Exists(p => p.owner == this && p.method == methodName);
+		}
+
 		/// <summary>
 		/// Runs the routine up to its first yield now; yield null resumes it next frame and
 		/// WaitForSeconds after that much scaled time.
