@@ -15,16 +15,16 @@ public class HorseSelection : MonoBehaviour {
 	void Start () {
 			// Clears a timeScale of 0 that the pause menu may leave behind.
 			Time.timeScale =1;
-			Select.GetComponent<DialogButton>().TouchDown_Click_Event+=SelectUsClickListener;
-		   Select.GetComponent<DialogButton>().TouchUp_Click_Event+=SelectClickListener;
-		   Back.GetComponent<DialogButton>().TouchDown_Click_Event+=BackUsClickListener;
-		   Back.GetComponent<DialogButton>().TouchUp_Click_Event+=BackClickListener;
+			Select.GetComponent<DialogButton>().TouchDown_Click_Event+=SelectClickListener;
+		   Select.GetComponent<DialogButton>().TouchUp_Click_Event+=SelectUpClickListener;
+		   Back.GetComponent<DialogButton>().TouchDown_Click_Event+=BackClickListener;
+		   Back.GetComponent<DialogButton>().TouchUp_Click_Event+=BackUpClickListener;
 		
-			Forward.GetComponent<DialogButton>().TouchDown_Click_Event+=ForwardUsClickListener;
-		   Forward.GetComponent<DialogButton>().TouchUp_Click_Event+=ForwardClickListener;
+			Forward.GetComponent<DialogButton>().TouchDown_Click_Event+=ForwardClickListener;
+		   Forward.GetComponent<DialogButton>().TouchUp_Click_Event+=ForwardUpClickListener;
 		  
 			Backward.GetComponent<DialogButton>().TouchDown_Click_Event+=BackwardClickListener;
-		   Backward.GetComponent<DialogButton>().TouchUp_Click_Event+=BackwardUsUpClickListener;
+		   Backward.GetComponent<DialogButton>().TouchUp_Click_Event+=BackwardUpClickListener;
 
 		    mAudioScript = GameObject.Find("Main Camera").GetComponent<AudioScript>();
 		
@@ -32,30 +32,30 @@ public class HorseSelection : MonoBehaviour {
 		    mAudioScript.playMusic(-1);
 		
 	}
-	void BackUsClickListener(GameObject sender)
+	void BackClickListener(GameObject sender)
 	{
 	mAudioScript.playButtonClickSound();    
 	}
-    void BackClickListener(GameObject sender)
+    void BackUpClickListener(GameObject sender)
 	{
 	Application.LoadLevel("MainMenuScene");	 
 	}
-	void SelectUsClickListener(GameObject sender)
+	void SelectClickListener(GameObject sender)
 	{
 	mAudioScript.playButtonClickSound();    
 	}
-   void SelectClickListener(GameObject sender)
+   void SelectUpClickListener(GameObject sender)
 	{
 	Application.LoadLevel("ModeSelection");	 
 	}
-	void ForwardUsClickListener(GameObject sender)
+	void ForwardClickListener(GameObject sender)
 	{
 	mAudioScript.playButtonClickSound();      
 	}
   /// <summary>
   /// No bound here. Update hides Forward at 4 and Backward at 1, which keeps the id within 1 to 4.
   /// </summary>
-  void ForwardClickListener(GameObject sender)
+  void ForwardUpClickListener(GameObject sender)
 	{
             StaticVariables.HorseId++;
 			
@@ -64,7 +64,7 @@ public class HorseSelection : MonoBehaviour {
 	{
 	mAudioScript.playButtonClickSound();    
 	}
-  void BackwardUsUpClickListener(GameObject sender)
+  void BackwardUpClickListener(GameObject sender)
 	{
            StaticVariables.HorseId--; 
 	}
