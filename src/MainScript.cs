@@ -189,8 +189,7 @@ public class MainScript : MonoBehaviour
 		if( targetTime <= 0.0f ) {
 			targetTime = 0.0f;
 		}
-		string clockText = ToHourseMinutesSeconds(targetTime);
-		TimeText.text = clockText;
+		TimeText.text = ToClockText(targetTime);
 
 		if (StaticVariables.LevelCounter == 1 || StaticVariables.LevelCounter == 3 || StaticVariables.LevelCounter == 6 || StaticVariables.LevelCounter == 7 || StaticVariables.LevelCounter == 8 || StaticVariables.LevelCounter == 9 || StaticVariables.LevelCounter == 10) {
 			ScoreText.text = StaticVariables.mScore.ToString ();
@@ -295,19 +294,19 @@ public class MainScript : MonoBehaviour
 	/// Formats seconds as MM:SS. For example, 125.7 gives 2 minutes and 5 seconds, shown as
 	/// "02:05".
 	/// </summary>
-	string ToHourseMinutesSeconds(float seconds) {
-		float milliseconds = seconds % 60;
+	string ToClockText(float seconds) {
+		float remainingSeconds = seconds % 60;
 		int minutes = (int) seconds / 60;
 
-		return ToDualDigit (minutes) + ":" + ToDualDigit ((int)milliseconds);
+		return ToDualDigit (minutes) + ":" + ToDualDigit ((int)remainingSeconds);
 	}
 	
 	string ToMinutesSeconds(float seconds) {
-		float milliseconds = seconds % 60;
+		float remainingSeconds = seconds % 60;
 		int minutes = (int) seconds / 60;
 		
-		if( !ToDualDigit((int)milliseconds).Equals("00") ) {
-			return ToDualDigit (minutes) + "Min, " + ToDualDigit ((int)milliseconds) + "Sec";
+		if( !ToDualDigit((int)remainingSeconds).Equals("00") ) {
+			return ToDualDigit (minutes) + "Min, " + ToDualDigit ((int)remainingSeconds) + "Sec";
 		}
 		return ToDualDigit (minutes) + "Minutes";
 	}
