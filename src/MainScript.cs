@@ -213,8 +213,8 @@ public class MainScript : MonoBehaviour
 				int NextSelectedLevel = SelectedLevel + 1;
 				int UnlockedLevels = PlayerPrefs.GetInt ("UnlockedLevels");
 				
-				// Unlocking stops at level 10 and never lowers the stored count.
-				if (NextSelectedLevel <= 10 &&  UnlockedLevels < NextSelectedLevel) {
+				// Unlocking stops at the last level (MaxLevels) and never lowers the stored count.
+				if (NextSelectedLevel <= StaticVariables.MaxLevels &&  UnlockedLevels < NextSelectedLevel) {
 					PlayerPrefs.SetInt("UnlockedLevels", NextSelectedLevel);
 				}
 
@@ -237,7 +237,7 @@ public class MainScript : MonoBehaviour
 				int NextSelectedLevel = SelectedLevel + 1;
 				int UnlockedLevels = PlayerPrefs.GetInt ("UnlockedLevels");
 				
-				if (NextSelectedLevel <= 10 &&  UnlockedLevels < NextSelectedLevel) {
+				if (NextSelectedLevel <= StaticVariables.MaxLevels &&  UnlockedLevels < NextSelectedLevel) {
 					PlayerPrefs.SetInt("UnlockedLevels", NextSelectedLevel);
 				}
 
@@ -256,7 +256,7 @@ public class MainScript : MonoBehaviour
 				int NextSelectedLevel = SelectedLevel + 1;
 				int UnlockedLevels = PlayerPrefs.GetInt ("UnlockedLevels");
 				
-				if (NextSelectedLevel <= 10 &&  UnlockedLevels < NextSelectedLevel) {
+				if (NextSelectedLevel <= StaticVariables.MaxLevels &&  UnlockedLevels < NextSelectedLevel) {
 					PlayerPrefs.SetInt("UnlockedLevels", NextSelectedLevel);
 				}
 				
