@@ -210,7 +210,7 @@ public class CollisionWithObjects : MonoBehaviour {
 				}
 			
 			}
-	// Vehicles score no points. In every mode they count up SimpleCounter, hide their first child
+	// Vehicles score no points. In every mode they count up VehicleHits, hide their first child
 	// and are destroyed after 3 seconds.
 	if(gameObject.tag == "Plane" || gameObject.tag == "Car" ||  gameObject.tag == "Heli"||  gameObject.tag == "Tank")
 		  	{
@@ -219,7 +219,7 @@ public class CollisionWithObjects : MonoBehaviour {
 			
 				gameObject.transform.GetChild(0).gameObject.SetActive(false);
 				gameObject.tag = "Untagged";
-				StaticVariables.SimpleCounter++;
+				StaticVariables.VehicleHits++;
 				
 			Invoke("DestroyNow",3);
 		 

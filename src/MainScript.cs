@@ -28,8 +28,8 @@ public class MainScript : MonoBehaviour
 	public TextMesh ObjText2;
 
 	private float targetTime;
-	int Score;
-	int Elements;
+	int targetScore;
+	int targetElements;
 		
 	AudioScript mAudioScript;
 	bool oneTimeAd = true;
@@ -51,15 +51,15 @@ public class MainScript : MonoBehaviour
 				Objectives[i].SetActive(false);
 		}
 
-		// Score and Elements hold the targets. The current values are StaticVariables.mScore and
-		// SimpleCounter. targetTime is in seconds: 300 reads as 05:00 and 600 as 10:00.
+		// The current values are StaticVariables.mScore and VehicleHits. targetTime is in seconds:
+		// 300 reads as 05:00 and 600 as 10:00.
 		if(StaticVariables.LevelCounter == 1) {
 			ObjText.text = "Get 200 Points";
 			ScoreBar.SetActive(true);
 			ElementBar.SetActive(false);
 			Arrow.SetActive(false);
 			ScoreTotalText.text = "/200";
-			Score = 200;
+			targetScore = 200;
 			targetTime = 300.0F;
 		}
 
@@ -69,7 +69,7 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(true);
 			Arrow.SetActive(true);
 			CarTotal.text = "/3";
-			Elements = 3;
+			targetElements = 3;
 			ElementBar.GetComponent<SpriteRenderer>().sprite = Resources.Load("CarBar", typeof(Sprite)) as Sprite;
 			targetTime = 300.0F;
 		}
@@ -80,7 +80,7 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(false);
 			Arrow.SetActive(false);
 			ScoreTotalText.text = "/400";
-			Score = 400;
+			targetScore = 400;
 			targetTime = 300.0F;
 		}
 
@@ -90,7 +90,7 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(true);
 			Arrow.SetActive(true);
 			CarTotal.text = "/5";
-			Elements = 5;
+			targetElements = 5;
 			ElementBar.GetComponent<SpriteRenderer>().sprite = Resources.Load("PlaneBar", typeof(Sprite)) as Sprite;
 			targetTime = 300.0F;
 		}
@@ -101,7 +101,7 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(true);
 			CarTotal.text = "/6";
 			Arrow.SetActive(true);
-			Elements = 6;
+			targetElements = 6;
 			ElementBar.GetComponent<SpriteRenderer>().sprite = Resources.Load("HeliBar", typeof(Sprite)) as Sprite;
 			targetTime = 300.0F;
 		}
@@ -112,7 +112,7 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(false);
 			Arrow.SetActive(false);
 			ScoreTotalText.text = "/600";
-			Score = 600;
+			targetScore = 600;
 			targetTime = 300.0F;
 		}
 
@@ -122,7 +122,7 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(false);
 			Arrow.SetActive(false);
 			ScoreTotalText.text = "/700";
-			Score = 700;
+			targetScore = 700;
 			targetTime = 300.0F;
 		}
 
@@ -133,9 +133,9 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(true);
 			ScoreTotalText.text = "/800";
 			Arrow.SetActive(true);
-			Score = 800;
+			targetScore = 800;
 			CarTotal.text = "/5";
-			Elements = 5;
+			targetElements = 5;
 			ElementBar.GetComponent<SpriteRenderer>().sprite = Resources.Load("CarBar", typeof(Sprite)) as Sprite;
 			targetTime = 600.0F;
 		}
@@ -147,9 +147,9 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(true);
 			ScoreTotalText.text = "/900";
 			Arrow.SetActive(true);
-			Score = 900;
+			targetScore = 900;
 			CarTotal.text = "/5";
-			Elements = 5;
+			targetElements = 5;
 			ElementBar.GetComponent<SpriteRenderer>().sprite = Resources.Load("TankBar", typeof(Sprite)) as Sprite;
 			targetTime = 600.0F;
 		}
@@ -161,9 +161,9 @@ public class MainScript : MonoBehaviour
 			ElementBar.SetActive(true);
 			ScoreTotalText.text = "/1000";
 			Arrow.SetActive(true);
-			Score = 1000;
+			targetScore = 1000;
 			CarTotal.text = "/7";
-			Elements = 7;
+			targetElements = 7;
 			ElementBar.GetComponent<SpriteRenderer>().sprite = Resources.Load("TankBar", typeof(Sprite)) as Sprite;
 			targetTime = 600.0F;
 		}
@@ -196,18 +196,18 @@ public class MainScript : MonoBehaviour
 		}
 
 		if (StaticVariables.LevelCounter == 2 || StaticVariables.LevelCounter == 4 || StaticVariables.LevelCounter == 5 || StaticVariables.LevelCounter == 8 || StaticVariables.LevelCounter == 9 || StaticVariables.LevelCounter == 10) {
-			CarText.text = StaticVariables.SimpleCounter.ToString ();
+			CarText.text = StaticVariables.VehicleHits.ToString ();
 		}
 
 		// The arrow is hidden once the hit target is reached.
-		if (Elements <= StaticVariables.SimpleCounter) {
+		if (targetElements <= StaticVariables.VehicleHits) {
 			Arrow.SetActive(false);
 		}
 		
 		if (StaticVariables.LevelCounter == 1 || StaticVariables.LevelCounter == 3 || StaticVariables.LevelCounter == 6 || StaticVariables.LevelCounter == 7) {
 			// This check runs every frame while the goal is met, so Invoke is queued again and
 			// again. oneTimeAd makes only the first call show anything.
-			if (Score <= StaticVariables.mScore && targetTime > 0.0f) {
+			if (targetScore <= StaticVariables.mScore && targetTime > 0.0f) {
 				
 				int SelectedLevel = PlayerPrefs.GetInt("SelectedLevel");
 				int NextSelectedLevel = SelectedLevel + 1;
@@ -229,7 +229,7 @@ public class MainScript : MonoBehaviour
 		}
 
 		if (StaticVariables.LevelCounter == 2 || StaticVariables.LevelCounter == 4 || StaticVariables.LevelCounter == 5) {
-			if (Elements <= StaticVariables.SimpleCounter && targetTime > 0.0f) {
+			if (targetElements <= StaticVariables.VehicleHits && targetTime > 0.0f) {
 
 				Arrow.SetActive(false);
 
@@ -250,7 +250,7 @@ public class MainScript : MonoBehaviour
 		}
 
 		if (StaticVariables.LevelCounter == 8 || StaticVariables.LevelCounter == 9 || StaticVariables.LevelCounter == 10) {
-			if (Elements <= StaticVariables.SimpleCounter && Score <= StaticVariables.mScore && targetTime > 0.0f) {
+			if (targetElements <= StaticVariables.VehicleHits && targetScore <= StaticVariables.mScore && targetTime > 0.0f) {
 				
 				int SelectedLevel = PlayerPrefs.GetInt("SelectedLevel");
 				int NextSelectedLevel = SelectedLevel + 1;

@@ -12,7 +12,7 @@ public class StaticVariables {
 
 	// Points and vehicle hits of the level being played
 	public static int mScore;
-	public static int SimpleCounter;
+	public static int VehicleHits;
 
 	public static bool game_Pause;
 	public static bool isHorseMoving;
@@ -28,7 +28,7 @@ public class StaticVariables {
 	/// </summary>
 	public static void reset() {
 		mScore = 0;
-		SimpleCounter = 0;
+		VehicleHits = 0;
 		game_Pause = false;
 		isHorseMoving = false;
 		isHorseAnimatingJumporRearUp = false;

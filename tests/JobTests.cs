@@ -154,7 +154,7 @@ public class JobTests {
 		Assert.Equal("", Play.Find("Score").GetComponent<TextMesh>().text);
 
 		play.Host.Hit("Car1");
-		Assert.Equal(1, StaticVariables.SimpleCounter);
+		Assert.Equal(1, StaticVariables.VehicleHits);
 		Assert.Null(Play.Find("Car1Body"));
 		play.Host.Wait(2.9f);
 		Assert.NotNull(Play.Find("Car1"));
