@@ -8,7 +8,7 @@ public class PlayerJoyStick : MonoBehaviour {
 		private CharacterController controller;
 		public GameObject MainCamera;
 		private bool isMovingBackWard;
-		private Vector3 joystickOrigionalpos;
+		private Vector3 joystickOriginalPos;
 		private Vector3 joyDelta;
 		private Transform joyTrans;
 		private bool isJoyStickTouched;
@@ -23,7 +23,7 @@ public class PlayerJoyStick : MonoBehaviour {
 		private AudioScript mAudioScript;
 		void Start() {
 			joyTrans = transform;
-			joystickOrigionalpos = transform.position;
+			joystickOriginalPos = transform.position;
 			AnimationClipsIdle = new string[]{"Idle","Idle","Idle","Idle","Idle","Idle"};
 			AnimationClipsWalk = new string[]{"Trot","Trot","Gallop"};
 		
@@ -61,7 +61,7 @@ public class PlayerJoyStick : MonoBehaviour {
 								// shared touch flag clears and the horse goes idle.
 								isJoyStickTouched = false;
 								StaticVariables.isTouch = false;
-								joyTrans.position = joystickOrigionalpos;
+								joyTrans.position = joystickOriginalPos;
 								touchToWatch = -1;
 								StaticVariables.isHorseMoving = false;
 								runIdleAnim();
@@ -79,7 +79,7 @@ public class PlayerJoyStick : MonoBehaviour {
 						else
 						{
 							isJoyStickTouched = false;
-							joyTrans.position = joystickOrigionalpos;
+							joyTrans.position = joystickOriginalPos;
 							StaticVariables.isHorseMoving = false;
 							runIdleAnim();
 						}
@@ -96,18 +96,18 @@ public class PlayerJoyStick : MonoBehaviour {
 			// A GUITexture position is in 0..1 viewport units, so the touch is divided by the
 			// screen size to match. The offset is then clamped to maxJoyDelta: at 0.05, a touch
 			// far away still leaves the knob 0.05 from rest.
-			Vector3 newPosition = Vector3.ClampMagnitude(new Vector3(actualPositionX - joystickOrigionalpos.x,
-																	actualPositionY - joystickOrigionalpos.y, 
+			Vector3 newPosition = Vector3.ClampMagnitude(new Vector3(actualPositionX - joystickOriginalPos.x,
+																	actualPositionY - joystickOriginalPos.y, 
 																	0) , maxJoyDelta) 
-										+ joystickOrigionalpos;
+										+ joystickOriginalPos;
 			// Screen y becomes x (negated) and screen x becomes z. moveHorseWithRotation turns by
 			// z and drives by x.
 			joyDelta = new Vector3(
-									-1 * (newPosition.y - joystickOrigionalpos.y),
+									-1 * (newPosition.y - joystickOriginalPos.y),
 									0,
-									newPosition.x - joystickOrigionalpos.x
+									newPosition.x - joystickOriginalPos.x
 									);
-			distanceSpeed = Vector3.Distance(newPosition,joystickOrigionalpos);
+			distanceSpeed = Vector3.Distance(newPosition,joystickOriginalPos);
 			// A knob below 0.11 on screen counts as pulled back, which forces the slowest band.
 			if(joyTrans.position.y < 0.11)
 			{
@@ -153,11 +153,11 @@ public class PlayerJoyStick : MonoBehaviour {
 			}
 			
 		}
-		public void runWalkAnim(int animIndexX)
+		public void runWalkAnim(int walkIndex)
 		{
 			if(StaticVariables.isHorseAnimatingJumporRearUp == false)
 			{
-					player.animation.Play(AnimationClipsWalk[animIndexX]);
+					player.animation.Play(AnimationClipsWalk[walkIndex]);
 					
 			}
 			

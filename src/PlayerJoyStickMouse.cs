@@ -10,7 +10,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 		public GameObject MainCamera;
 		public bool isMovingBackWard;
 		
-		private Vector3 joystickOrigionalpos;
+		private Vector3 joystickOriginalPos;
 		private Vector3 joyDelta;
 			
 		private Transform joyTrans;
@@ -28,7 +28,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 		void Start() {
 			mClickListener = player.GetComponent<ClickListeners>();
 			joyTrans = transform;
-			joystickOrigionalpos = transform.position;
+			joystickOriginalPos = transform.position;
 			AnimationClipsIdle = new string[]{"Idle","Idle","Idle","Idle","Idle","Idle"};
 			AnimationClipsWalk = new string[]{"Trot","Trot","Gallop"};
 			
@@ -69,7 +69,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 								if(Input.GetTouch(i).fingerId == fingerId)
 								{
 									isJoyStickTouched = false;
-									joyTrans.position = joystickOrigionalpos;
+									joyTrans.position = joystickOriginalPos;
 									fingerId = -1;
 									StaticVariables.isHorseMoving = false;
 									runIdleAnim();
@@ -95,7 +95,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 				else if(Input.GetMouseButtonUp(0))
 				{
 					isJoyStickTouched = false;
-					joyTrans.position = joystickOrigionalpos;
+					joyTrans.position = joystickOriginalPos;
 					StaticVariables.isHorseMoving = false;
 					runIdleAnim();
 				}
@@ -118,16 +118,16 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 			actualPositionX = TouchPosition.x / Screen.width;
 			actualPositionY = TouchPosition.y / Screen.height;
 			}
-			Vector3 newPosition = Vector3.ClampMagnitude(new Vector3(actualPositionX - joystickOrigionalpos.x,
-																	actualPositionY - joystickOrigionalpos.y, 
+			Vector3 newPosition = Vector3.ClampMagnitude(new Vector3(actualPositionX - joystickOriginalPos.x,
+																	actualPositionY - joystickOriginalPos.y, 
 																	0) , maxJoyDelta) 
-										+ joystickOrigionalpos;
+										+ joystickOriginalPos;
 			joyDelta = new Vector3(
-									-1 * (newPosition.y - joystickOrigionalpos.y),
+									-1 * (newPosition.y - joystickOriginalPos.y),
 									0,
-									newPosition.x - joystickOrigionalpos.x
+									newPosition.x - joystickOriginalPos.x
 									);
-			distanceSpeed = Vector3.Distance(newPosition,joystickOrigionalpos);
+			distanceSpeed = Vector3.Distance(newPosition,joystickOriginalPos);
 			if(joyTrans.position.y < 0.11)
 			{
 				isMovingBackWard = true;
@@ -167,11 +167,11 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 			}
 			
 		}
-		public void runWalkAnim(int animIndexX)
+		public void runWalkAnim(int walkIndex)
 		{
 			if(StaticVariables.isHorseAnimatingJumporRearUp == false)
 			{
-					player.animation.Play(AnimationClipsWalk[animIndexX]);
+					player.animation.Play(AnimationClipsWalk[walkIndex]);
 					
 					 
 			}
