@@ -24,7 +24,7 @@ public class ClickListeners : MonoBehaviour {
 		// The pause sets timeScale to 0, and that carries over scene loads, so it is reset here.
 		Time.timeScale = 1;
 			controller = transform.GetComponent<CharacterController>();
-		 	JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event+=JumButtonClickListener;
+		 	JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event+=JumpButtonClickListener;
 		   	Pause.GetComponent<DialogButton>().TouchDown_Click_Event+=PauseClickListener;
 		   	Pause.GetComponent<DialogButton>().TouchUp_Click_Event+=PauseUpClickListener;
 		    mAudioScript = GameObject.Find("Main Camera").GetComponent<AudioScript>();
@@ -54,7 +54,7 @@ public class ClickListeners : MonoBehaviour {
 	/// Jumps only while the horse is moving, the game is not paused and no stand animation runs.
 	/// The button's collider stays off until JumpContinue ends, so repeated taps do nothing.
 	/// </summary>
-	public void JumButtonClickListener(GameObject Sender)
+	public void JumpButtonClickListener(GameObject Sender)
 	{
 	
 		if(StaticVariables.isStandAnimRunning == false)
@@ -108,7 +108,7 @@ public class ClickListeners : MonoBehaviour {
 				{
 					isjumped = true;
 				}
-				JumButtonClickListener(JumpButton);
+				JumpButtonClickListener(JumpButton);
 					isJoyStickTouched = true;
 				}
 				// Checked every frame, so the controls come back as soon as the pause panel

@@ -100,7 +100,7 @@ public class LevelClickListeners : MonoBehaviour {
 		mAudioScript.playMusic(-1);
 	}
 
-	void AddClickListerToButton(GameObject button) {
+	void AddClickListenerToButton(GameObject button) {
 		int UnlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
 
 	}
