@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: objectives and the clock, points, locked levels, the sticks, the jump.
+/// The rules the features rest on: objectives and the clock, points, locked levels, the sticks, the jump.
 /// </summary>
 public class RuleTests {
 

@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the host's scenes and commands.
+/// One test for each thing the game does, through the host's scenes and commands.
 /// </summary>
-public class JobTests {
+public class FeatureTests {
 
 	[Fact]
 	public void LoadingScreenOpensTheMainMenuAfterOneAndAHalfSeconds() {
