@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CarMovement : MonoBehaviour {
 	 public Transform[] WayPoints;
-	private int i=0;
+	private int wayPointIndex=0;
 	public bool moving;
 	public NavMeshAgent mNavMeshAgent;
 	private bool isNavMesh;
@@ -17,18 +17,18 @@ public class CarMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// On arrival the car heads to the next waypoint. After the last one is targeted, i goes
+		// On arrival the car heads to the next waypoint. After the last one is targeted, the index goes
 		// back to 0, so the loop restarts at waypoint 1 and waypoint 0 is only the start spot.
 		// With one waypoint the car never moves.
-		if(moving == false && i<WayPoints.Length-1)
+		if(moving == false && wayPointIndex<WayPoints.Length-1)
 		{
-			i++;
+			wayPointIndex++;
 			moving = true;
 			isNavMesh = true;
-			GetComponent<NavMeshAgent>().destination = WayPoints[i].position;
-			if(i >= WayPoints.Length-1)
+			GetComponent<NavMeshAgent>().destination = WayPoints[wayPointIndex].position;
+			if(wayPointIndex >= WayPoints.Length-1)
 			{
-				i=0;
+				wayPointIndex=0;
 			}
 		}
 		if(isNavMesh == true)

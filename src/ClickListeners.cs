@@ -35,7 +35,7 @@ public class ClickListeners : MonoBehaviour {
 	}
 	public void JumpAnimStop()
 	{
-		StaticVariables.isHorseAnimatingJumporRearUp = false;
+		StaticVariables.isHorseAnimatingJumpOrRearUp = false;
 		JumpButton.GetComponent<BoxCollider>().enabled = true;
 		animation.Play("Idle");
 	}
@@ -61,7 +61,7 @@ public class ClickListeners : MonoBehaviour {
 		{
 			if(StaticVariables.isHorseMoving == true && StaticVariables.game_Pause == false)
 			{
-				StaticVariables.isHorseAnimatingJumporRearUp = true;
+				StaticVariables.isHorseAnimatingJumpOrRearUp = true;
 				animation.Stop();
 				animation["Jump"].speed=1.3f;   
 				animation.Play("Jump");

@@ -142,7 +142,7 @@ public class PlayerJoyStick : MonoBehaviour {
 		/// </summary>
 		public void runIdleAnim()
 		{
-			if(StaticVariables.isHorseAnimatingJumporRearUp == false)
+			if(StaticVariables.isHorseAnimatingJumpOrRearUp == false)
 			{
 				player.animation.Play(AnimationClipsIdle[animIndex]);
 				animIndex++;
@@ -155,7 +155,7 @@ public class PlayerJoyStick : MonoBehaviour {
 		}
 		public void runWalkAnim(int walkIndex)
 		{
-			if(StaticVariables.isHorseAnimatingJumporRearUp == false)
+			if(StaticVariables.isHorseAnimatingJumpOrRearUp == false)
 			{
 					player.animation.Play(AnimationClipsWalk[walkIndex]);
 					

@@ -157,7 +157,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 
 		public void runIdleAnim()
 		{
-			if(StaticVariables.isHorseAnimatingJumporRearUp == false)
+			if(StaticVariables.isHorseAnimatingJumpOrRearUp == false)
 			{			player.animation.Play(AnimationClipsIdle[animIndex]);
 				animIndex++;
 				if(animIndex >5)
@@ -169,7 +169,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 		}
 		public void runWalkAnim(int walkIndex)
 		{
-			if(StaticVariables.isHorseAnimatingJumporRearUp == false)
+			if(StaticVariables.isHorseAnimatingJumpOrRearUp == false)
 			{
 					player.animation.Play(AnimationClipsWalk[walkIndex]);
 					

@@ -16,7 +16,7 @@ public class StaticVariables {
 
 	public static bool game_Pause;
 	public static bool isHorseMoving;
-	public static bool isHorseAnimatingJumporRearUp;
+	public static bool isHorseAnimatingJumpOrRearUp;
 	public static bool isStandAnimRunning;
 	public static bool isTouch;
 
@@ -31,7 +31,7 @@ public class StaticVariables {
 		VehicleHits = 0;
 		game_Pause = false;
 		isHorseMoving = false;
-		isHorseAnimatingJumporRearUp = false;
+		isHorseAnimatingJumpOrRearUp = false;
 		isStandAnimRunning = false;
 		isTouch = false;
 	}
